@@ -147,6 +147,8 @@ public class Area : MonoBehaviour {
 					enemyArray.Remove (ob);
 					currentEnemyFireCount--;
 				    TotalEnemiesKilled++;
+				    GameConstants.totalKills++;
+				    Achievements.SetKills(GameConstants.totalKills);
 
 				    AudioClip impactSound = (AudioClip)Resources.Load("Sound/EnemyDeathSound"+UnityEngine.Random.Range(1,3), typeof(AudioClip));
                     ob.audio.PlayOneShot(impactSound);

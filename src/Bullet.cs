@@ -91,6 +91,7 @@ public class Bullet : MonoBehaviour {
 			if (targetEnemy)
 			{
 			    GameConstants.totalHeadshots++;
+			    Achievements.SetHeadshots(GameConstants.totalHeadshots);
 
 				transform.LookAt(targetEnemy.transform);
 				transform.rotation = bulletPreviousRotation;
@@ -169,8 +170,8 @@ public class Bullet : MonoBehaviour {
 	{
         if (headHit)
         {
-            // Moves the text down 1 of the 2 units it rose.
-            headHit.transform.position = new Vector3(headHit.transform.position.x, headHit.transform.position.y - 1, headHit.transform.position.z);
+            // Moves the text back down the 2 units it rose.
+            headHit.transform.position = new Vector3(headHit.transform.position.x, headHit.transform.position.y - 2, headHit.transform.position.z);
         }
 
         if (player)

@@ -155,6 +155,9 @@ public class MainMenuScript : MonoBehaviour {
 		// Rating integration
 		
 		ratingDialog = GameObject.Find("RatingDialog").gameObject;
+		GameObject.Find("button_likeit").GetComponent<DialogButton>().TouchDown_Click_Event += likeItButton_OnClickListener;
+		GameObject.Find("button_notnow").GetComponent<DialogButton>().TouchDown_Click_Event += notNowButton_OnClickListener;
+		GameObject.Find("button_bug").GetComponent<DialogButton>().TouchDown_Click_Event += bugButton_OnClickListener;
 		ratingDialog.SetActive(false);
 
 		// A saved value of 2 returns to 0 on each start.
@@ -191,11 +194,6 @@ public class MainMenuScript : MonoBehaviour {
 		if(GameConstants.onMainMenuCount % 2 == 0 &&  MenuSelectionGUI.activeSelf && PlayerPrefs.GetInt("rated", 0) == 0)
 		{
 			ratingDialog.SetActive(true);
-			// Handlers are added each time the prompt opens, so a second opening in one scene
-			// sends each tap twice.
-			GameObject.Find("button_likeit").GetComponent<DialogButton>().TouchDown_Click_Event += likeItButton_OnClickListener;
-			GameObject.Find("button_notnow").GetComponent<DialogButton>().TouchDown_Click_Event += notNowButton_OnClickListener;
-			GameObject.Find("button_bug").GetComponent<DialogButton>().TouchDown_Click_Event += bugButton_OnClickListener;
 			EnableButtons(false);
 		}
 		// Counter only advances while the main menu is shown, so the even/odd rating rhythm
@@ -491,9 +489,6 @@ public class MainMenuScript : MonoBehaviour {
 		if(GameConstants.onMainMenuCount % 2 == 0 &&  MenuSelectionGUI.activeSelf && PlayerPrefs.GetInt("rated", 0) == 0)
 		{
 			ratingDialog.SetActive(true);
-			GameObject.Find("button_likeit").GetComponent<DialogButton>().TouchDown_Click_Event += likeItButton_OnClickListener;
-			GameObject.Find("button_notnow").GetComponent<DialogButton>().TouchDown_Click_Event += notNowButton_OnClickListener;
-			GameObject.Find("button_bug").GetComponent<DialogButton>().TouchDown_Click_Event += bugButton_OnClickListener;
 			EnableButtons(false);
 		}
 			if( MenuSelectionGUI.activeSelf )

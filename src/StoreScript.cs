@@ -33,7 +33,7 @@ public class StoreScript : MonoBehaviour
 		table=new Hashtable();
 		
 		//initialising table
-		table.Add("unlock_all",-1);
+		table.Add(AdNetworkID_Android.PACKAGE_NAME+".unlock_all",-1);
 		
 		string[] skus =new string[]{ AdNetworkID_Android.PACKAGE_NAME+".unlock_all"};
 		
@@ -126,6 +126,9 @@ public class StoreScript : MonoBehaviour
 	void purchaseFailedEvent( string error )
 	{
 		Debug.Log( " *** purchaseFailedEvent  " + error );
+		if(FailPurchase_Event != null){
+			FailPurchase_Event();
+		}
 	}
 	
 	
@@ -153,8 +156,15 @@ public class StoreScript : MonoBehaviour
 	}
 	
 	
+	// Unlocks every level's missions and every ship, under the keys the menu reads.
 	void UnlockAll()
 	{
+		for(int level = 1; level <= 4; level++)
+			for(int mission = 1; mission <= 3; mission++)
+				PlayerPrefs.SetInt("l"+level+"m"+mission, 1);
+		for(int ship = 0; ship < 4; ship++)
+			PlayerPrefs.SetInt("ship"+ship, 1);
+		PlayerPrefs.Save();
 	}
 	
 	#endregion
