@@ -31,7 +31,6 @@ public class UpDownAnimation : MonoBehaviour
 
 	void OnEnable() 
 	{	
-		ArrowUpPosition();
 		if( GameObject.Find("arrowPosition"+GameConstants.missionNo)){
 			Transform t=GameObject.Find("arrowPosition"+GameConstants.missionNo).transform;
 			
@@ -40,6 +39,7 @@ public class UpDownAnimation : MonoBehaviour
 			downPOsition =new Vector3(transform.position.x,transform.position.y,transform.position.z);
 			upPOsition =new Vector3(transform.position.x,transform.position.y+5f,transform.position.z);
 		}
+		ArrowUpPosition();
 	}	
 
 }
