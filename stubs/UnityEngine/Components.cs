@@ -113,11 +113,11 @@ namespace UnityEngine
 		public AndroidJavaClass(string className) : base(className) { }
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear }
-	public enum KeyCode { None, Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum RuntimePlatform { WindowsEditor, IPhonePlayer, Android }
+	public enum AudioRolloffMode { Linear }
+	public enum KeyCode { Escape }
+	public enum TouchPhase { Began, Moved, Ended }
+	public enum SendMessageOptions { DontRequireReceiver }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	public static class SleepTimeout
