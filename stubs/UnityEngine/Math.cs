@@ -94,8 +94,8 @@ namespace UnityEngine
 
 		static float Degrees(double radians)
 		{
-			double d = Math.Round(radians * 180 / Math.PI, 4) % 360;
-			return (float)(d < 0 ? d + 360 : d);
+			double d = Math.Round(radians * 180 / Math.PI, 4);
+			return (float)((d % 360 + 360) % 360);
 		}
 	}
 
