@@ -43,7 +43,7 @@ namespace UnityEngine
 			}
 		}
 
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray { origin = transform.position, direction = transform.TransformDirection(0, 0, 1) }; }
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(); }
 	}
 
 	public class Rigidbody : Component

@@ -106,10 +106,8 @@ namespace UnityEngine
 		public bool Contains(Vector2 point) { return point.x >= x && point.x <= x + width && point.y >= y && point.y <= y + height; }
 	}
 
-	public struct Ray
-	{
-		public Vector3 origin, direction;
-	}
+	// Picking goes by the host's pointer, not by the ray.
+	public struct Ray { }
 
 	public struct RaycastHit
 	{
