@@ -159,6 +159,8 @@ public static class Scenes
 		GameObject player = Make("Player", null, "Player");
 		GameObject view = Make("PlayerCamera", player, "MainCamera", 0, 1.6f, 0);
 		view.AddComponent<Camera>();
+		// Above the weapons, so that its slow projectiles keep out of the bullets' way.
+		Make("Launcher", view, "Untagged", 0, 0.6f, 0).AddComponent<Projectile>().projectile = projectile;
 		Make("PlayerCollider", player, "PlayerCollider", 0, 1, 0).AddComponent<Collider>().radius = 1;
 
 		GameObject areas = Make("AreaManager");
@@ -201,8 +203,9 @@ public static class Scenes
 		helicopter.AddComponent<AudioSource>().clip = Sound("Sound/Helicopter Falling Down");
 		helicopter.AddComponent<Collider>().radius = 3;
 		helicopter.AddComponent<ItweenMoveTest>();
-		Make("Launcher", helicopter).AddComponent<Projectile>().projectile = projectile;
-		Path("helipath", null, new Vector3(-40, 40, 80), new Vector3(40, 40, 80), new Vector3(40, 40, 20), new Vector3(-40, 40, 20), new Vector3(-40, 40, 80));
+		// Its first leg comes toward the player along the line of fire once the view is turned up
+		// and left (drag LookPad 90 30).
+		Path("helipath", null, new Vector3(-20, 7, 22), new Vector3(-8, 4, 9), new Vector3(-30, 15, 0), new Vector3(-20, 7, 22));
 
 		Make("Arrow", null, "Untagged", 0, 3, 20).AddComponent<UpDownAnimation>();
 		for(int m = 1; m <= 3; m++) Make("arrowPosition" + m, null, "Untagged", 0, 3, 25 + 5 * m);

@@ -199,19 +199,25 @@ public class GameplayTests : GameTest
 	{
 		Load("Level1");
 		Vector3 start = Position("Helicopter");
-		Host.Run(1);
-		Vector3 now = Position("Helicopter");
-		Assert.NotEqual(start, now);
-		Assert.Equal(40, now.y, 3);
-		GameObject rock = new GameObject("Rock");
-		rock.transform.localPosition = now + new Vector3(0, 10, 0);
-		rock.AddComponent<Collider>();
-		Rigidbody body = rock.AddComponent<Rigidbody>();
-		body.velocity = new Vector3(0, -60, 0);
+		Host.Drag(Find("LookPad"), 90, 30);
 		Host.Run(0.5f);
-		body.velocity = new Vector3(0, 60, 0);
-		Host.Run(0.5f);
-		Assert.Equal(1, Printed("[audio] Sound/Helicopter Falling Down"));
+		Assert.NotEqual(start, Position("Helicopter"));
+		// Two shots from the launcher on the turned view: each comes inside, the sound plays once.
+		for(int shot = 0; shot < 2; shot++)
+		{
+			Host.Press(null, new Vector3(10, 10, 0));
+			Host.Frame();
+			Host.Release();
+			Transform projectile = Host.objects.Last(go => go.name == "Projectile(Clone)").transform;
+			float nearest = float.MaxValue;
+			for(int i = 0; i < 180; i++)
+			{
+				Host.Frame();
+				nearest = System.Math.Min(nearest, (projectile.position - Position("Helicopter")).magnitude);
+			}
+			Assert.True(nearest < 3.2f);
+			Assert.Equal(1, Printed("[audio] Sound/Helicopter Falling Down"));
+		}
 	}
 
 	[Fact]
