@@ -37,6 +37,11 @@ public class MainMenuScript : MonoBehaviour {
 	private int index = 1;
 	private int missionIndex = 1;
 	
+	// The sign-in event is static, so a destroyed menu must leave it.
+	void OnDestroy() {
+		GooglePlayCenterWrapper.onSignInSucceededEvent -= onSignInSucceededEventListener;
+	}
+	
 	void OnApplicationQuit() {
 
 		Debug.Log("   *****   Unity3D :     OnApplicationQuit()    called");
@@ -273,8 +278,6 @@ public class MainMenuScript : MonoBehaviour {
 		}
 		recomendArray[index-1].SetActive(true);
 		
-		PlayButtonSound();
-		
 		GameConstants.levelNo=index;
 		// Picking a level always falls back to its first mission.
 		GameConstants.missionNo=1;
@@ -285,9 +288,12 @@ public class MainMenuScript : MonoBehaviour {
 	private  void missionSelectionButton_OnClickListener(GameObject sender)
 	{
 		int mission = sender.GetComponent<DialogButton>().Tagging;
-		PlayButtonSound();
-		// The check uses the current index, so missions of the highlighted level are the only ones
-		// chosen.
+		// A mission in another level's box selects that level first, so index is the mission's level.
+		int level = Array.IndexOf(levelArray, sender.transform.parent.parent.gameObject)+1;
+		if(level!=index)
+			levelSelectionButton_OnClickListener(levelArray[level-1].transform.GetChild(0).gameObject);
+		else
+			PlayButtonSound();
 		if(PlayerPrefs.GetInt("l"+index+"m"+mission)==1)
 		{
 						

@@ -56,7 +56,7 @@ public class Missile : MonoBehaviour {
 					player.shakeHelicopter();
 				}
 				isDestroyMe = true;
-				audio.PlayOneShot(sound_headHit);
+				AudioSource.PlayClipAtPoint(sound_headHit, transform.position);
 				transform.rigidbody.isKinematic = true;
 				if(targetEnemy){
 					targetEnemy.transform.root.SendMessage("HitMe", SendMessageOptions.DontRequireReceiver);

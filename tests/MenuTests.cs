@@ -75,6 +75,15 @@ public class MenuTests : GameTest
 		Assert.False(Find("LockedMissionDialog"));
 		Click("LevelButton2");
 		Assert.Equal(2, GameConstants.levelNo);
+		// A mission in another level's box is that level's mission.
+		PlayerPrefs.SetInt("l3m2", 1);
+		Click("Mission3_2");
+		Assert.Equal(3, GameConstants.levelNo);
+		Assert.Equal(2, GameConstants.missionNo);
+		Assert.True(Find("LevelSelected3") && Find("Brief3"));
+		Click("Mission1_3");
+		Assert.True(Find("LevelSelected1") && Find("LockedMissionDialog"));
+		Assert.Equal(1, GameConstants.missionNo);
 	}
 
 	[Fact]
@@ -157,6 +166,8 @@ public class MenuTests : GameTest
 	[Fact]
 	public void StatsAndAchievementsSignInFirstThenShowTheBoards()
 	{
+		// Only the menu that is up answers the sign-in.
+		Load("MainMenu");
 		Load("MainMenu");
 		GooglePlayCenterWrapper.signedIn = false;
 		int leaderboards = Printed("[GooglePlay] leaderboard");

@@ -30,6 +30,8 @@ namespace UnityEngine
 		public void Play() { PlayOneShot(clip); }
 		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { Console.WriteLine("[audio] " + clip); }
+		// Plays on a source of its own, which outlives the caller.
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Console.WriteLine("[audio] " + clip); }
 	}
 
 	public class Camera : Component
